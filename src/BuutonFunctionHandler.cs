@@ -91,11 +91,13 @@ public class BuutonFunctionHandler : MonoBehaviour
    public void UseAccelometer()
     {
         accelometer = true;
+        steering = false;
         rccCarControllerV2.CarControlGui();
     }
     public void UseSteering()
     {
         steering = true;
+        accelometer = false;
         rccCarControllerV2.CarControlGui();
 
     }
