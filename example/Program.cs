@@ -114,7 +114,7 @@ public static class Program
                 case "steering": handler.UseSteering(); break;
                 case "fire":
                     handler.GetComponent<FireBullets>().OnFireButtonDown();
-                    hit.gameObject.SendMessage("OnCollisionEnter", new Collision(UnityEngine.Object.FindObjectsOfType(typeof(Transform)).OfType<Transform>().Last(t => t.tag == "bullet").gameObject));
+                    hit.gameObject.SendMessage("OnCollisionEnter", new Collision(UnityEngine.Object.FindObjectsOfType<Transform>().Last(t => t.tag == "bullet").gameObject));
                     break;
                 case "ram": hit.gameObject.SendMessage("OnCollisionEnter", new Collision(controller.gameObject)); break;
                 default: Console.WriteLine("unknown button: " + args[next]); continue;

@@ -68,7 +68,7 @@ public class AnimSceneController : MonoBehaviour {
 
 
         // LevelNo is zero-based here, so lvlNo runs 1 to 10 for the levels that have mission text.
-        lvlNo = (GlobalGameHandler.LevelNo) + 1;
+        lvlNo = GlobalGameHandler.LevelNo + 1;
         // WaitForSeconds runs on scaled time, so a timeScale left at 0 would stop the typing from
         // ever advancing.
         Time.timeScale = 1;

@@ -45,7 +45,7 @@ public class BuutonFunctionHandler : MonoBehaviour
         // given car.
         if (CarObject.GetComponent<hoMove>() != null && CarObject.GetComponent<TyerRotation>() != null)
         {
-            CarObject.gameObject.transform.GetChild(0).gameObject.SetActive(false);
+            CarObject.transform.GetChild(0).gameObject.SetActive(false);
             // Stop the tween first, since Destroy only takes effect at the end of the frame.
             CarObject.GetComponent<hoMove>().Stop();
             Destroy(CarObject.GetComponent<hoMove>());

@@ -9,7 +9,7 @@ public class FireBullets : MonoBehaviour
     {
         mainplayer.GetComponent<Animator>().Play("shoot");
         // Spawn at child 1's pose, then unparent so the bullet moves on its own.
-        GameObject bullet = (GameObject) Instantiate(playerBullet, mainplayer.transform.GetChild(1).transform);
+        GameObject bullet = Instantiate(playerBullet, mainplayer.transform.GetChild(1));
         bullet.transform.parent = null;
     }
 }

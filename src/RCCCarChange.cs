@@ -24,7 +24,7 @@ public class RCCCarChange : MonoBehaviour {
     {
         // Gather every car in the scene so each can start stopped, with its engine off and no
         // input accepted.
-        RCCCarControllerV2[] tempObjects = FindObjectsOfType(typeof(RCCCarControllerV2)) as RCCCarControllerV2[];
+        RCCCarControllerV2[] tempObjects = FindObjectsOfType<RCCCarControllerV2>();
         objects = new GameObject[tempObjects.Length];
         for(int i = 0; i < tempObjects.Length; i++)
         {
@@ -121,7 +121,7 @@ public class RCCCarChange : MonoBehaviour {
 
     public void DisableAllControls()
     {
-        robotControls.gameObject.SetActive(false);
+        robotControls.SetActive(false);
         foreach (GameObject carControlSet in carControls)
         {
             carControlSet.SetActive(false);

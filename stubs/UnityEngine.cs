@@ -22,10 +22,9 @@ public class Object
     public override string ToString() { return name; }
 
     // Copies a GameObject's name, tag and layer, placed under parent at its position.
-    public static Object Instantiate(Object original, Transform parent)
+    public static GameObject Instantiate(GameObject original, Transform parent)
     {
-        GameObject source = (GameObject)original;
-        GameObject copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+        GameObject copy = new GameObject(original.name) { tag = original.tag, layer = original.layer };
         copy.transform.parent = parent;
         copy.transform.position = parent.position;
         return copy;
@@ -34,13 +33,7 @@ public class Object
     // Takes effect at the end of the frame.
     public static void Destroy(Object o) { Engine.doomed.Add(o); }
 
-    public static Object[] FindObjectsOfType(Type type)
-    {
-        Component[] found = Engine.Components().Where(type.IsInstanceOfType).ToArray();
-        Array result = Array.CreateInstance(type, found.Length);
-        found.CopyTo(result, 0);
-        return (Object[])result;
-    }
+    public static T[] FindObjectsOfType<T>() where T : Object { return Engine.Components().OfType<T>().ToArray(); }
 
     public static T FindObjectOfType<T>() where T : Object { return Engine.Components().OfType<T>().FirstOrDefault(); }
 }
@@ -109,7 +102,6 @@ public class GameObject : Object
     }
 
     public Transform transform { get; private set; }
-    public GameObject gameObject { get { return this; } }
     public bool activeSelf { get; private set; } = true;
 
     public void SetActive(bool value) { activeSelf = value; }

@@ -17,7 +17,7 @@ public class CombatTests : SceneTest
         handler.GetComponent<FireBullets>().OnFireButtonDown();
         handler.GetComponent<FireBullets>().OnFireButtonDown();
         Assert.Equal("shoot", handler.player.GetComponent<Animator>().state);
-        Transform[] bullets = Object.FindObjectsOfType(typeof(Transform)).OfType<Transform>().Where(t => t.tag == "bullet").ToArray();
+        Transform[] bullets = Object.FindObjectsOfType<Transform>().Where(t => t.tag == "bullet").ToArray();
         Assert.Equal(2, bullets.Length);
         Assert.All(bullets, b => Assert.True(b.parent == null && b.position.Equals(handler.player.transform.GetChild(1).position)));
     }
