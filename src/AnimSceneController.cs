@@ -19,7 +19,7 @@ public class AnimSceneController : MonoBehaviour {
     public bool isMissionTyping;
     public bool isFade;
 	private int lvlNo;
-	private int l;
+	private int lettersShown;
 
 
     [System.Serializable]
@@ -163,14 +163,14 @@ public class AnimSceneController : MonoBehaviour {
     }
 
     /// <summary>
-    /// l is the count of letters already shown and is not reset here.
+    /// lettersShown is not reset here.
     /// </summary>
     public void missionOne(string st)
     {
-        if (l < st.Length)
+        if (lettersShown < st.Length)
         {
            
-            missionText.text = missionText.text + mission1[l]; l++;
+            missionText.text = missionText.text + st[lettersShown]; lettersShown++;
         }
         else
         {
